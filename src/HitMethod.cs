@@ -1,0 +1,10 @@
+/// <summary>
+/// Which hand must hit a target; NoHand marks a trap.
+/// </summary>
+public enum HitMethod
+{
+    LeftHand,
+    RightHand,
+    AnyHand,
+    NoHand
+}

@@ -1,0 +1,19 @@
+// Stand-in for UnityEngine.Events.UnityEvent<T0, T1>: an event with 2 argument(s).
+using System;
+
+namespace UnityEngine.Events
+{
+    [Serializable]
+    public class UnityEvent<T0, T1> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1> call) => Add(call);
+
+        public void RemoveListener(UnityAction<T0, T1> call) => Remove(call);
+
+        public void Invoke(T0 arg0, T1 arg1)
+        {
+            foreach (var listener in Listeners<UnityAction<T0, T1>>())
+                listener(arg0, arg1);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+// Stand-in for UnityEngine.Events.UnityEventBase: a list of listeners, called in the order they were added.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        readonly List<Delegate> _listeners = new List<Delegate>();
+
+        protected void Add(Delegate listener) => _listeners.Add(listener);
+
+        protected void Remove(Delegate listener) => _listeners.Remove(listener);
+
+        protected T[] Listeners<T>() where T : Delegate => _listeners.ConvertAll(l => (T)l).ToArray();
+
+        public void RemoveAllListeners() => _listeners.Clear();
+    }
+}
