@@ -4,60 +4,43 @@ using UnityEngine.UI;
 namespace SolviraDevelopment.Parameters
 {
     /// <summary>
-    /// A setting's slider block: reads and sets its Slider and raises OnValueChanged whenever the
-    /// slider's value changes, by code or by the user.
+    /// A setting's slider block: reads and sets the Slider on its object, and raises OnValueChanged
+    /// whenever the slider's value changes, by code or by the user.
     /// </summary>
     public class SliderBlock : MonoBehaviour
     {
-        [SerializeField]
-        [Tooltip("The slider of the block (the Slider on this object when unset).")]
-        private Slider _slider;
-
+        [Tooltip("Raised with the new value when the slider's value changes.")]
         public UnityEventFloat OnValueChanged = new UnityEventFloat();
 
-        private bool _bound = false;
-
-        /// <summary>
-        /// Finds the slider and forwards its changes once, in Awake or at first use if that comes
-        /// earlier.
-        /// </summary>
-        private Slider BoundSlider
-        {
-            get
-            {
-                if (!_bound)
-                {
-                    _bound = true;
-                    if (_slider == null) _slider = GetComponent<Slider>();
-                    _slider.onValueChanged.AddListener(value => OnValueChanged.Invoke(value));
-                }
-                return _slider;
-            }
-        }
+        private Slider _slider;
 
         private void Awake()
         {
-            _ = BoundSlider;
+            _slider = GetComponent<Slider>();
+            _slider.onValueChanged.AddListener(value => OnValueChanged.Invoke(value));
         }
 
         public float GetMinValue()
         {
-            return BoundSlider.minValue;
+            return _slider.minValue;
         }
 
         public float GetMaxValue()
         {
-            return BoundSlider.maxValue;
+            return _slider.maxValue;
         }
 
         public float GetValue()
         {
-            return BoundSlider.value;
+            return _slider.value;
         }
 
+        /// <summary>
+        /// The value is clamped to the slider's range.
+        /// </summary>
         public void SetValue(float value)
         {
-            BoundSlider.value = Mathf.Clamp(value, GetMinValue(), GetMaxValue());
+            _slider.value = Mathf.Clamp(value, GetMinValue(), GetMaxValue());
         }
     }
 }

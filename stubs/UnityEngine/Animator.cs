@@ -13,7 +13,8 @@ namespace UnityEngine
         [SerializeField] private StateTable _states;
         [System.NonSerialized] private List<(float time, StateMachineBehaviour state)> _pending;
 
-        // Scene hook: SetTrigger(trigger) enters state after delay seconds of game time.
+        // Scene hook: SetTrigger(trigger) enters state after delay seconds of game time; the states of the
+        // trigger "" are the entry, entered when the animator is enabled.
         public void AddState(string trigger, StateMachineBehaviour state, float delay = 0)
         {
             _states ??= new StateTable();
@@ -42,6 +43,8 @@ namespace UnityEngine
                 }
             }
         }
+
+        private void OnEnable() => SetTrigger("");
 
         private void Update()
         {
