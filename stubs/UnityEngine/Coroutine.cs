@@ -18,9 +18,11 @@ namespace UnityEngine
 
         internal bool AtEndOfFrame => _routine.Current is WaitForEndOfFrame;
 
-        /// <summary>Whether the current wait is over, once per frame.</summary>
+        /// <summary>Whether the current wait is over: at most once a frame, but the end of the frame it was asked in.</summary>
         internal bool Ready()
         {
+            if (AtEndOfFrame)
+                return true;
             if (lastFrame == Time.frameCount)
                 return false;
             switch (_routine.Current)
