@@ -14,7 +14,5 @@ namespace UnityEngine.Events
         protected void Remove(Delegate listener) => _listeners.Remove(listener);
 
         protected T[] Listeners<T>() where T : Delegate => _listeners.ConvertAll(l => (T)l).ToArray();
-
-        public void RemoveAllListeners() => _listeners.Clear();
     }
 }

@@ -48,7 +48,5 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object =>
             Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
-
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
     }
 }
