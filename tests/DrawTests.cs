@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -12,19 +11,12 @@ public class DrawTests : EngineTest
     [Fact]
     public void TestComponentLogsTheShares()
     {
-        var output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
-        try
+        string printed = Printed(() =>
         {
             new GameObject("Test").AddComponent<Test>();
             Engine.Step();
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        float[] shares = Regex.Matches(output.ToString(), @"(\d) drawned ([\d.]+)%")
+        });
+        float[] shares = Regex.Matches(printed, @"(\d) drawned ([\d.]+)%")
             .Select(m => float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture)).ToArray();
         Assert.Equal(4, shares.Length);
         Assert.All(shares.Zip(new[] { 10f, 25, 30, 35 }), s => Assert.InRange(s.First, s.Second - 0.3f, s.Second + 0.3f));

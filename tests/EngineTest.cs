@@ -42,6 +42,23 @@ public abstract class EngineTest : IDisposable
 
     protected static T Get<T>(string name) => SceneKit.Get<T>(name);
 
+    /// <summary>What the action prints to the console (Debug.Log, Application.OpenURL, the start).</summary>
+    protected static string Printed(Action action)
+    {
+        var output = new System.IO.StringWriter();
+        System.IO.TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
     public void Dispose()
     {
         Assert.Empty(Engine.Errors);

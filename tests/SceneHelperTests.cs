@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -39,17 +38,7 @@ public class SceneHelperTests : EngineTest
     public void LoadUrlHandsTheAddressToTheBrowser()
     {
         Load("Menu");
-        var output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
-        try
-        {
-            SceneKit.Get<SceneAndURLLoader>("SceneLoader").LoadURL("https://example.org/help");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("Open URL: https://example.org/help", output.ToString());
+        string printed = Printed(() => SceneKit.Get<SceneAndURLLoader>("SceneLoader").LoadURL("https://example.org/help"));
+        Assert.Contains("Open URL: https://example.org/help", printed);
     }
 }
