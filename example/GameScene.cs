@@ -44,12 +44,12 @@ public static class GameScene
         variablesUpdater.ReactionTimeChanged.AddListener(score.SetReactionTime);
 
         GameObject rig = Make("[CameraRig]");
-        GameObject eye = Make("Camera (eye)", rig.transform);
+        GameObject eye = Make("Camera (eye)", rig.transform, "MainCamera");
         eye.transform.localPosition = new Vector3(0.1f, 1.2f, 0.05f);
         eye.transform.localRotation = Quaternion.Euler(0, 20, 0);
         Add<Camera>(eye);
         Add<ResetView>(Make("ResetView"), ("steamCamera", eye.transform), ("cameraRig", rig.transform));
-        GameObject desktopCamera = Make("DesktopCamera", null, "MainCamera");
+        GameObject desktopCamera = Make("DesktopCamera");
         desktopCamera.transform.rotation = Quaternion.Euler(60, 0, 0);
         Add<Camera>(desktopCamera);
         Add<CameraFit>(desktopCamera, ("_meshToFit", Get<MeshRenderer>("TableFloors")));

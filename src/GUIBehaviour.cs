@@ -221,6 +221,7 @@ public class GUIBehaviour : MonoBehaviour
     {
         if (!_initialized) return;
 
+        Variables.MalletStickLength = percentage / 100;
         foreach (var scaler in _allMallets.Select(trans => trans.GetComponent<StickScaler>())
             .Where(scaler => scaler != null)) scaler.scale = percentage / 100;
     }

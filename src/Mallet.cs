@@ -36,7 +36,7 @@ public class Mallet : MonoBehaviour {
     Vector3 direction = currentCenterPos - _lastCenterPos;
 
     // With zero movement the cast has zero length and only overlaps at the start point count.
-    RaycastHit[] results = Physics.SphereCastAll(currentCenterPos, _radius, direction, direction.magnitude);
+    RaycastHit[] results = Physics.SphereCastAll(_lastCenterPos, _radius, direction, direction.magnitude);
     foreach(RaycastHit hit in results) {
       if (hit.collider.CompareTag("Mushroom") || hit.collider.CompareTag("Flower")) {
         // Every Mushroom- or Flower-tagged collider must carry MushroomBehaviour and this object a

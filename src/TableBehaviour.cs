@@ -555,15 +555,12 @@ public class TableBehaviour : MonoBehaviour
             float minAngle = ComputeMinAngle();
             float maxAngle = ComputeMaxAngle();
 
-            Vector3 v1 = new Vector3(Mathf.Cos(maxAngle * Mathf.Deg2Rad), 0, Mathf.Sin(maxAngle * Mathf.Deg2Rad));
-
             foreach (SpawnerBehaviour spawner in GlobalSpawner.Spawners)
             {
-                // Measured from the max-angle direction and normalised by Angle: 0 at that end, 1
-                // at the other. Vector3.Angle never exceeds 180°, so above Angle 180 the ratio
-                // stops at 180 / Angle. At Angle 180, a middle spawner gives 90° → 0.5, so with
-                // both percentages at 0.5 both flags are set.
-                float angle = Vector3.Angle(new Vector3(spawner.transform.localPosition.x, 0f, spawner.transform.localPosition.z), v1);
+                // Measured from the max-angle end along the table (the table is centred on +Z) and
+                // normalised by Angle: 0 at that end, 1 at the other, up to 360°. At Angle 180, a
+                // middle spawner gives 90° → 0.5, so with both percentages at 0.5 both flags are set.
+                float angle = Angle / 2 + Mathf.Atan2(spawner.transform.localPosition.x, spawner.transform.localPosition.z) * Mathf.Rad2Deg;
                 float lerpedAngle = Mathf.InverseLerp(0, Angle, angle);
                 float compLerpedAngle = 1 - lerpedAngle;
 

@@ -53,7 +53,8 @@ public class TableSetter : MonoBehaviour
 
     /// <summary>
     /// A count below 1 is rejected and changes nothing. Otherwise the line's count is set, the
-    /// table regenerates, and the result tells whether that row holds it.
+    /// table regenerates, and the result tells whether that row holds it; a line not in use
+    /// always accepts it.
     /// </summary>
     public bool SetPotNumberForLine(int line, int count)
     {
@@ -63,6 +64,6 @@ public class TableSetter : MonoBehaviour
         int[] pots = (int[])Table.PotsPerLine.Clone();
         pots[line] = count;
         Table.PotsPerLine = pots;
-        return Table.SpawnerNumberRespect[line];
+        return line >= Table.SpawnerLines || Table.SpawnerNumberRespect[line];
     }
 }

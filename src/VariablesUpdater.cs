@@ -97,6 +97,18 @@ public class VariablesUpdater : Singleton<VariablesUpdater>
         }
     }
 
+    /// <summary>
+    /// Each Game scene's session starts from zero counts and reaction time.
+    /// </summary>
+    protected override void Awake()
+    {
+        base.Awake();
+        Variables.ResultLeft = new Result();
+        Variables.ResultRight = new Result();
+        Variables.ResultAll = new Result();
+        Variables.ReactionTime = 0f;
+    }
+
     private static void Set(ref int count, int value, UnityEventInt changed)
     {
         count = value;

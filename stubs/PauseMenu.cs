@@ -3,11 +3,8 @@ using UnityEngine;
 
 public class PauseMenu : MonoBehaviour
 {
-    private bool m_MenuOn;
-
     public void MenuOff()
     {
-        m_MenuOn = false;
         Time.timeScale = 1f;
     }
 }

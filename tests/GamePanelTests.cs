@@ -86,6 +86,11 @@ public class GamePanelTests : EngineTest
         Near(new Vector3(0, 90, 0), T("LeftControllerMalletHead").localEulerAngles);
         Near(new Vector3(0, 0.24f, 0), T("LeftControllerMalletHead").localPosition);
         Assert.Equal(0.24f, T("LeftControllerMalletStick").localScale.y, 4);
+        Load("Game");
+        Get<SteamVR_Behaviour_Pose>("LeftController").Connect(1);
+        Engine.Step();
+        Assert.Equal(80, Get<Slider>("MalletStickLength").value);
+        Assert.Equal(0.24f, T("LeftControllerMalletStick").localScale.y, 4);
     }
 
     [Fact]

@@ -26,6 +26,19 @@ public class HittingTests : EngineTest
         }
     }
 
+    // Moves the controller so that its mallet head is `from`, then `to` metres above the target, a frame each.
+    static void Swing(string controller, float from, float to)
+    {
+        Transform hand = Objects[controller].transform;
+        Vector3 rest = hand.position, target = Target().transform.position;
+        foreach (float height in new[] { from, to })
+        {
+            hand.position += target + Vector3.up * height - hand.GetComponentInChildren<Mallet>().transform.position;
+            Engine.Step();
+        }
+        hand.position = rest;
+    }
+
     static void Connect()
     {
         Get<SteamVR_Behaviour_Pose>("LeftController").Connect(1);
@@ -45,6 +58,10 @@ public class HittingTests : EngineTest
         Engine.Run(0.6f);
         GameObject target = Target();
         SpawnerBehaviour spawner = target.transform.parent.GetComponent<SpawnerBehaviour>();
+        Swing("LeftController", 0.6f, 0.1f);
+        Assert.Equal(0, Variables.ResultAll.HitNumber);
+        Swing("LeftController", 0.6f, -0.3f);
+        Assert.Equal(1, Variables.ResultAll.HitNumber);
         HitWith("LeftController", "RightController");
 
         Assert.Equal(1, Variables.ResultAll.HitNumber);

@@ -49,8 +49,10 @@ public class TableSetterTests : EngineTest
         Assert.False(warning.activeSelf);
         Get<InputField>("TPots3").text = "30";
         Assert.True(warning.activeSelf);
+        Get<Slider>("TLines").value = 2;
         Get<InputField>("TPots3").text = "4";
         Assert.False(warning.activeSelf);
+        Get<Slider>("TLines").value = 3;
         Get<InputField>("TPots2").text = "x";
         Assert.True(warning.activeSelf);
         Engine.Step();

@@ -81,8 +81,14 @@ public class TableTests : EngineTest
         Assert.True(Objects["SpawnArcs"].activeSelf);
         Assert.Equal("1.00/0.00 1.20/0.00 0..54 16", Shape("SpawnArcLeft"));
         Assert.Equal("1.20/0.00 1.40/0.00 0..126 40", Shape("SpawnArcRight"));
-        Assert.Equal("-180L 0R 18R 36R 54R 72R 90R 108R 126LR 144L 162L", string.Join(" ", Object.FindObjectsOfType<SpawnerBehaviour>()
-            .OrderBy(s => Deg(s.transform.position)).Select(s => Deg(s.transform.position) + (s.CanSpawnLeft ? "L" : "") + (s.CanSpawnRight ? "R" : ""))));
+        string Flags() => string.Join(" ", Object.FindObjectsOfType<SpawnerBehaviour>()
+            .OrderBy(s => Deg(s.transform.position)).Select(s => Deg(s.transform.position) + (s.CanSpawnLeft ? "L" : "") + (s.CanSpawnRight ? "R" : "")));
+        Assert.Equal("-180L 0R 18R 36R 54R 72R 90R 108R 126LR 144L 162L", Flags());
+        // Wider than 180°: the table spans -10..190°, the left arc its last 80 %, the right its first 70 %.
+        Get<Slider>("TableAngle").value = 200;
+        Get<Slider>("LeftHandOffset").value = 80;
+        Engine.Step();
+        Assert.Equal("-170L -10R 10R 30LR 50LR 70LR 90LR 110LR 130LR 150L 170L", Flags());
         Get<Toggle>("SeparatedHands").isOn = false;
         Assert.False(Objects["SpawnArcs"].activeSelf);
     }

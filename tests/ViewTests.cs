@@ -44,10 +44,10 @@ public class ViewTests : EngineTest
     }
 
     [Fact]
-    public void BillboardsFaceTheMainCamera()
+    public void BillboardsFaceTheHeadset()
     {
         Load("Game");
-        Vector3 eye = Camera.main.transform.position;
+        Vector3 eye = SceneKit.Objects["Camera (eye)"].transform.position;
         Billboard[] boards = Object.FindObjectsOfType<Billboard>();
         Assert.NotEmpty(boards);
         Assert.All(boards, b => Assert.True(Vector3.Angle(b.transform.forward, eye - b.transform.position) < 0.1f));

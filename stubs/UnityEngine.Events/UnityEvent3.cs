@@ -8,8 +8,6 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction<T0, T1, T2> call) => Add(call);
 
-        public void RemoveListener(UnityAction<T0, T1, T2> call) => Remove(call);
-
         public void Invoke(T0 arg0, T1 arg1, T2 arg2)
         {
             foreach (var listener in Listeners<UnityAction<T0, T1, T2>>())

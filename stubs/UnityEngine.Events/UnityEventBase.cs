@@ -11,8 +11,6 @@ namespace UnityEngine.Events
 
         protected void Add(Delegate listener) => _listeners.Add(listener);
 
-        protected void Remove(Delegate listener) => _listeners.Remove(listener);
-
         protected T[] Listeners<T>() where T : Delegate => _listeners.ConvertAll(l => (T)l).ToArray();
     }
 }

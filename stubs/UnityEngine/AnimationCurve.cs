@@ -34,18 +34,6 @@ namespace UnityEngine
             }
         }
 
-        public int AddKey(float time, float value)
-        {
-            int i = Array.FindIndex(_keys, k => k.time > time);
-            i = i < 0 ? _keys.Length : i;
-            Keyframe[] k2 = new Keyframe[_keys.Length + 1];
-            Array.Copy(_keys, k2, i);
-            Array.Copy(_keys, i, k2, i + 1, _keys.Length - i);
-            k2[i] = new Keyframe(time, value);
-            _keys = k2;
-            return i;
-        }
-
         public float Evaluate(float time)
         {
             if (_keys.Length == 0)
