@@ -552,9 +552,6 @@ public class TableBehaviour : MonoBehaviour
 
         if(GlobalSpawner != null)
         {
-            float minAngle = ComputeMinAngle();
-            float maxAngle = ComputeMaxAngle();
-
             foreach (SpawnerBehaviour spawner in GlobalSpawner.Spawners)
             {
                 // Measured from the max-angle end along the table (the table is centred on +Z) and
