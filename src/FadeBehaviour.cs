@@ -102,9 +102,11 @@ public class FadeBehaviour : MonoBehaviour
     private void UpdateColor()
     {
         var meshRenderer = GetComponent<MeshRenderer>();
-        // Each call assigns a fresh copy of the material with the lerped colour.
+        // Each call assigns a fresh copy of the material with the lerped colour and destroys the
+        // copy it replaces.
         Material mat = new Material(meshRenderer.material);
         mat.color = Color.Lerp(_initialColor, _transparentColor, _progress);
+        Destroy(meshRenderer.material);
         meshRenderer.material = mat;
     }
 

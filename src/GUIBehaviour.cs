@@ -380,8 +380,8 @@ public class GUIBehaviour : MonoBehaviour
         _leftHandOffsetSlider.GetComponent<UIEnabler>().Interactable = on && _advancedSettings.isOn;
         _rightHandOffsetSlider.GetComponent<UIEnabler>().Interactable = on && _advancedSettings.isOn;
 
-        // Toggled on every change, so its state relies on each call matching a real change of this
-        // setting.
+        // Shows the mallets that match the setting stored above, so a call without a change leaves
+        // them as they are.
         _malletActivator.DoToggle();
 
         foreach (var scoreSign in GameObject.FindGameObjectsWithTag("Score")

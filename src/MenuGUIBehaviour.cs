@@ -87,6 +87,7 @@ public class MenuGUIBehaviour : MonoBehaviour {
     Variables.DisappearTime = _disappearTimeSlider.Value;
     Variables.TrapChance = (int)_trapChanceSlider.Value;
     Variables.TableAngle = (int)_tableAngleSlider.Value;
+    _table.Angle = _tableAngleSlider.Value;
     Variables.LeftHandOffset = _leftHandOffsetSlider.Value;
     OnLeftHandOffsetValueChanged(Variables.LeftHandOffset);
     Variables.RightHandOffset = _rightHandOffsetSlider.Value;

@@ -170,6 +170,7 @@ public class ProceduralArc : MonoBehaviour
         mesh.uv = uvs;
         mesh.triangles = triangles.ToArray();
 
+        Destroy(gameObject.GetComponent<MeshFilter>().mesh);
         gameObject.GetComponent<MeshFilter>().mesh = mesh;
     }
 

@@ -28,6 +28,7 @@ public class RandomTweenColor : MonoBehaviour
             // share the source material.
             Material m = new Material(mr.material);
             m.color = color;
+            Destroy(mr.material);
             mr.material = m;
         }
     }

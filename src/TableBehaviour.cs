@@ -503,6 +503,7 @@ public class TableBehaviour : MonoBehaviour
 
         #region fit this mesh to its parent
 
+        Destroy(_tableFloors.GetComponent<MeshFilter>().mesh);
         _tableFloors.GetComponent<MeshFilter>().mesh = pendingMesh;
 
         // The child list is gathered at this call, so objects created later in GenerateMesh, such
@@ -737,11 +738,13 @@ public class TableBehaviour : MonoBehaviour
         sideMesh.uv = pendingUvs.ToArray();
         sideMesh.triangles = pendingTriangles.ToArray();
 
+        Destroy(_tableSide1.GetComponent<MeshFilter>().mesh);
         _tableSide1.GetComponent<MeshFilter>().mesh = sideMesh;
 
         Material mat1 = new Material(_tableSide1.GetComponent<MeshRenderer>().material);
         // Only the X scale follows the depth; Y keeps the original tiling whatever the height.
         mat1.mainTextureScale = new Vector2(((_radiusTableMax - _radiusTableMin) / _sideUVTilingX.refValue) * _sideUVTilingX.tiling, _sideUVTilingY.tiling);
+        Destroy(_tableSide1.GetComponent<MeshRenderer>().material);
         _tableSide1.GetComponent<MeshRenderer>().material = mat1;
         #endregion
 
@@ -780,10 +783,12 @@ public class TableBehaviour : MonoBehaviour
         sideMesh2.uv = pendingUvs.ToArray();
         sideMesh2.triangles = pendingTriangles.ToArray();
 
+        Destroy(_tableSide2.GetComponent<MeshFilter>().mesh);
         _tableSide2.GetComponent<MeshFilter>().mesh = sideMesh2;
 
         Material mat2 = new Material(_tableSide2.GetComponent<MeshRenderer>().material);
         mat2.mainTextureScale = new Vector2(((_radiusTableMax - _radiusTableMin) / _sideUVTilingX.refValue) * _sideUVTilingX.tiling, _sideUVTilingY.tiling);
+        Destroy(_tableSide2.GetComponent<MeshRenderer>().material);
         _tableSide2.GetComponent<MeshRenderer>().material = mat2;
         #endregion
     }
@@ -848,12 +853,14 @@ public class TableBehaviour : MonoBehaviour
         wallMesh.uv = pendingUvs.ToArray();
         wallMesh.triangles = pendingTriangles.ToArray();
 
+        Destroy(_tableWallNear.GetComponent<MeshFilter>().mesh);
         _tableWallNear.GetComponent<MeshFilter>().mesh = wallMesh;
 
         Material mat = new Material(_tableWallNear.GetComponent<MeshRenderer>().material);
         // With reference 36, Angle 180 and an inner edge of 0.4, the product is 72, so the
         // original tiling doubles.
         mat.mainTextureScale = new Vector2((Angle * _radiusTableMin / _nearWallUVTilingX.refValue) * _nearWallUVTilingX.tiling, _nearWallUVTilingY.tiling);
+        Destroy(_tableWallNear.GetComponent<MeshRenderer>().material);
         _tableWallNear.GetComponent<MeshRenderer>().material = mat;
     }
 
@@ -911,10 +918,12 @@ public class TableBehaviour : MonoBehaviour
         wallMesh.uv = pendingUvs.ToArray();
         wallMesh.triangles = pendingTriangles.ToArray();
 
+        Destroy(_tableWallFar.GetComponent<MeshFilter>().mesh);
         _tableWallFar.GetComponent<MeshFilter>().mesh = wallMesh;
 
         Material mat = new Material(_tableWallFar.GetComponent<MeshRenderer>().material);
         mat.mainTextureScale = new Vector2((Angle * _radiusTableMax / _farWallUVTilingX.refValue) * _farWallUVTilingX.tiling, _farWallUVTilingY.tiling);
+        Destroy(_tableWallFar.GetComponent<MeshRenderer>().material);
         _tableWallFar.GetComponent<MeshRenderer>().material = mat;
     }
     #endregion
@@ -974,6 +983,8 @@ public class TableBehaviour : MonoBehaviour
 
         // Rows with n <= 0 return before this and keep their previous flag. The event fires once
         // per row with the whole array, so rows not yet recomputed still hold their old values.
+        if (arcIdx >= _spawnerNumberRespect.Length)
+            Array.Resize(ref _spawnerNumberRespect, arcIdx + 1);
         _spawnerNumberRespect[arcIdx] = spawnerNumberRespect;
         SpawnerNumberRespectChanged?.Invoke(_spawnerNumberRespect);
 

@@ -48,7 +48,7 @@ public class Test : MonoBehaviour
         if (Text == null)
             return;
 
-        // The text is only a comma plus the value, e.g. 1.5 shows ", 1.5".
-        Text.text = ", " + val;
+        // The value follows the text already shown, e.g. "Speed" and 1.5 show "Speed, 1.5".
+        Text.text += ", " + val;
     }
 }

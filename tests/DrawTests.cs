@@ -20,6 +20,12 @@ public class DrawTests : EngineTest
             .Select(m => float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture)).ToArray();
         Assert.Equal(4, shares.Length);
         Assert.All(shares.Zip(new[] { 10f, 25, 30, 35 }), s => Assert.InRange(s.First, s.Second - 0.3f, s.Second + 0.3f));
+
+        var test = new GameObject("Label").AddComponent<Test>();
+        test.Text = test.gameObject.AddComponent<UnityEngine.UI.Text>();
+        test.Text.text = "Speed";
+        test.DisplayTextAndFloat(2);
+        Assert.Equal("Speed, 2", test.Text.text);
     }
 
     [Fact]

@@ -18,7 +18,9 @@ public class EffectTests : EngineTest
         fade.Play();
         Engine.Run(0.4f);
         Assert.Equal(1, Alpha());
+        Material replaced = renderer.material;
         Engine.Run(0.6f);
+        Assert.True(replaced == null);
         float paused = Alpha();
         Assert.InRange(paused, 0.4f, 0.6f);
         fade.Pause();

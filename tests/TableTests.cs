@@ -66,6 +66,11 @@ public class TableTests : EngineTest
         Get<InputField>("PotNumber1").text = "25";
         Assert.True(Get<TableBehaviour>("Table").SpawnerNumberRespect[0]);
         Assert.False(Objects["NotEnoughSpaceWarning"].activeSelf);
+
+        var table = Get<TableBehaviour>("Table");
+        table.PotsPerLine = new[] { 30, 1, 1, 1 };
+        table.SpawnerLines = 4;
+        Assert.Equal(new[] { false, true, true, true }, table.SpawnerNumberRespect);
     }
 
     [Fact]
