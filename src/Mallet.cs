@@ -62,6 +62,11 @@ public class Mallet : MonoBehaviour {
     _radius = Mathf.Min(new float[] { extents.x, extents.y, extents.z });
   }
 
+  // A mallet shown again, or for the first time, sweeps from where it shows up, not from where it was.
+  void OnEnable() {
+    _lastCenterPos = _meshRenderer.bounds.center;
+  }
+
   /// <summary>
   /// Pulses are staggered by delay seconds each, e.g. times 3 with delay 0.1 fires at 0, 0.1 and
   /// 0.2 s.
