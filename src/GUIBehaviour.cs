@@ -112,7 +112,7 @@ public class GUIBehaviour : MonoBehaviour
         _advancedSettings.isOn = Variables.AdvancedSettingsToggled;
 
         // Copies the serialized list so adding the tracker mallets does not alter _otherMallets.
-        _allMallets = _otherMallets.Take(_otherMallets.Count()).ToList();
+        _allMallets = _otherMallets.ToList();
         _allMallets.Add(_trackerLeftMallet);
         _allMallets.Add(_trackerRightMallet);
 
@@ -446,8 +446,7 @@ public class GUIBehaviour : MonoBehaviour
             // Out-of-range values are written back to the field, so the field shows the value that
             // is actually stored.
             intValue = intValue < minValue ? minValue : 30;
-            var inputs2 = new[] {_potNumber1, _potNumber2, _potNumber3};
-            inputs2[lineIdx].text = intValue.ToString();
+            inputs[lineIdx].text = intValue.ToString();
         }
 
         Variables.PotsPerLine[lineIdx] = intValue;
@@ -458,8 +457,8 @@ public class GUIBehaviour : MonoBehaviour
     public void OnSpawnerNumberRespectChanged(bool[] lineRespect)
     {
         // True only when every line in use has room. Entries past LinesNumber are ignored.
-        var warning = lineRespect.Take(Variables.LinesNumber).All(respect => respect);
-        _notEnoughSpaceWarning.SetActive(!warning);
+        var allLinesRespect = lineRespect.Take(Variables.LinesNumber).All(respect => respect);
+        _notEnoughSpaceWarning.SetActive(!allLinesRespect);
     }
 
     private struct MalletBase
