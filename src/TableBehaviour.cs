@@ -673,7 +673,7 @@ public class TableBehaviour : MonoBehaviour
                     // feet, only the end feet exist.
                     for (int f = 1; f < feetNumber - 1; f++)
                     {
-                        float feetEvo = (float)f / (float)(feetNumber - 1);
+                        float feetEvo = (float)f / (feetNumber - 1);
                         ang = Mathf.Lerp(beginAngle, endAngle, feetEvo) * Mathf.Deg2Rad;
 
                         foot = new Vector3(Mathf.Cos(ang) * radiusArc, Height - _tableThickness, Mathf.Sin(ang) * radiusArc);
@@ -971,8 +971,7 @@ public class TableBehaviour : MonoBehaviour
         float y = _height;
         float r = ComputeArcRadius(arcIdx);
 
-        float sd = Mathf.Max(new float[] { _spawnerDiameter });
-        int maxN = ComputeMaxSpawnerNumberInArc(r, minAngle, maxAngle, sd);
+        int maxN = ComputeMaxSpawnerNumberInArc(r, minAngle, maxAngle, _spawnerDiameter);
 
         bool spawnerNumberRespect = true;
         if(maxN < n)
@@ -997,20 +996,20 @@ public class TableBehaviour : MonoBehaviour
         
         float first = minAngle;
 
-        float separation = (maxAngle - minAngle) / (float)(n - 1);
+        float separation = (maxAngle - minAngle) / (n - 1);
         float arcDist = Utilities.GetAngleDiffRad(minAngle, maxAngle) * r;
 
         // Even rows include both ends (n - 1 gaps). Odd rows, and rows shorter than one spawner,
         // use n gaps starting half a gap in, so rows are staggered. For a 180° span and n = 3:
         // even rows at 0°, 90°, 180°; odd rows at 30°, 90°, 150°.
-        if(arcIdx % 2 == 0 && arcDist >= sd)
+        if(arcIdx % 2 == 0 && arcDist >= _spawnerDiameter)
         {
-            separation = (maxAngle - minAngle) / (float)(n - 1);
+            separation = (maxAngle - minAngle) / (n - 1);
             first = minAngle;
         }
         else
         {
-            separation = (maxAngle - minAngle) / (float)(n);
+            separation = (maxAngle - minAngle) / n;
             first = minAngle + separation / 2.0f;
         }
 
