@@ -76,7 +76,6 @@ public class Mallet : MonoBehaviour {
       return;
     }
 
-    var action = SteamVR_Input.GetAction<SteamVR_Action_Vibration>("Haptic");
     float accumulatedDelay = 0;
     for (int i = 0; i < times; ++i) {
       StartCoroutine(RumbleCoroutine(accumulatedDelay));
