@@ -95,7 +95,7 @@ public class GameBehaviour : MonoBehaviour
     private void SpawnMush()
     {
         // Counting unusable spawners
-        int spawnerCount = 0;
+        int unusableSpawnerCount = 0;
         // Creating list of available spawners
         List<SpawnerBehaviour> readySpawners = new List<SpawnerBehaviour>();
         foreach (SpawnerBehaviour spawner in _spawners)
@@ -106,11 +106,11 @@ public class GameBehaviour : MonoBehaviour
             } 
             else
             {
-                spawnerCount++;
+                unusableSpawnerCount++;
             }
         }
         // Checking if there is enough space or if there are any available spawners
-        if (spawnerCount >= _maxSimultaneousObjects || readySpawners.Count == 0)
+        if (unusableSpawnerCount >= _maxSimultaneousObjects || readySpawners.Count == 0)
         {
             return;
         }

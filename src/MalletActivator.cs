@@ -31,10 +31,10 @@ public class MalletActivator : MonoBehaviour {
 
     // Finding by tag only sees active objects, so mallets are cached to be found again after being
     // hidden.
-    GameObject[] malletsA = GameObject.FindGameObjectsWithTag("Mallet");
-    GameObject[] malletsB = GameObject.FindGameObjectsWithTag("SeparatedMallet");
+    GameObject[] joinedMallets = GameObject.FindGameObjectsWithTag("Mallet");
+    GameObject[] separatedMallets = GameObject.FindGameObjectsWithTag("SeparatedMallet");
 
-    foreach (GameObject m in malletsA) {
+    foreach (GameObject m in joinedMallets) {
       try {
         // The same object is met on every toggle; the duplicate-key exception is swallowed so the
         // cache keeps one entry per instance.
@@ -44,7 +44,7 @@ public class MalletActivator : MonoBehaviour {
       }
     }
 
-    foreach (GameObject m in malletsB) {
+    foreach (GameObject m in separatedMallets) {
       try {
         _mallets.Add(m.GetInstanceID(), m);
       } catch (System.ArgumentException) {

@@ -77,12 +77,12 @@ public class RandomDrawer<T>
         }
 
         // The integer Range excludes the upper bound, so the roll lies in 0..sum-1.
-        int maxRangeValue = UnityEngine.Random.Range(0, chancesSum);
+        int drawnValue = UnityEngine.Random.Range(0, chancesSum);
         int chosenIndex = 0;
 
         foreach (var item in chancesRanges)
         {
-            if (maxRangeValue < item)
+            if (drawnValue < item)
             {
                 break;
             }
