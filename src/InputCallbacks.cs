@@ -30,8 +30,8 @@ public class InputCallbacks : MonoBehaviour
 
     public void IncreaseDifficulty()
     {
-        // Index 4 is the highest dropdown entry reached by the keys.
-        _difficultyDropdown.value = Mathf.Min(4, _difficultyDropdown.value + 1);
+        // Sporty is the highest dropdown entry reached by the keys.
+        _difficultyDropdown.value = Mathf.Min((int)Difficulty.Sporty, _difficultyDropdown.value + 1);
     }
 
     public void DecreaseDifficulty()
